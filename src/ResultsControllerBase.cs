@@ -43,7 +43,7 @@ public class ResultsControllerBase : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        if (Global.GetDevice() == DeviceType.Ipad)
+        if (Global.GetDevice() == Devices.ipad)
         {
             _title.SetActive(false);
             _imageBackground.SetActive(false);

@@ -161,14 +161,14 @@ public class RoadsController : MonoBehaviour {
 
 	private void PlayAnimationCameraZoom()
 	{
-		_minOrtho = (Global.GetDevice() == DEVICE.IPAD) ? _minOrthoIpad : _minOrthoNormal;
-		_maxOrtho = (Global.GetDevice() == DEVICE.IPAD) ? _maxOrthoIpad : _maxOrthoNormal;
+		_minOrtho = (Global.GetDevice() == Devices.ipad) ? _minOrthoIpad : _minOrthoNormal;
+		_maxOrtho = (Global.GetDevice() == Devices.ipad) ? _maxOrthoIpad : _maxOrthoNormal;
 
 		// Road level 2 uses its own zoom range instead of the default one.
 		if(_actualLevel == BrakingZoneLevels.RoadLevel2)
 		{
-			_minOrtho = (Global.GetDevice() == DEVICE.IPAD) ? _minOrthoRoad2Ipad : _minOrthoRoad2Normal;
-			_maxOrtho = (Global.GetDevice() == DEVICE.IPAD) ? _maxOrthoRoad2Ipad : _maxOrthoRoad2Normal;
+			_minOrtho = (Global.GetDevice() == Devices.ipad) ? _minOrthoRoad2Ipad : _minOrthoRoad2Normal;
+			_maxOrtho = (Global.GetDevice() == Devices.ipad) ? _maxOrthoRoad2Ipad : _maxOrthoRoad2Normal;
 		}
 
 		// The camera zooms in from the larger orthographic size to the smaller one over 2 seconds;

@@ -1,0 +1,10 @@
+/// <summary>
+/// Swaps the sprites of every Button for those at ResolutionManager.resolution. The art comes at one
+/// scale, so there is nothing to swap.
+/// </summary>
+public static class AssetResolution_Button
+{
+	public static void ConvertToResolution()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace JSONSerialization
+{
+    /// <summary>
+    /// The parsed JSON that ISerializeable reads from.
+    /// </summary>
+    public class JSONWrapper
+    {
+    }
+}
