@@ -171,9 +171,9 @@ public class TimeManagerStartingGrid : TimeManager
             }
 			else
 			{
-                // Records the difference via AddTime; the flag it clears stops this branch
-                // repeating next frame.
-                StopTimer();
+                // The flag stops this branch repeating next frame; the time is recorded once, by
+                // the press that OnFinishRace stands for.
+                _startTimer = false;
                 
                 Messenger.Invoke("OnFinishRace");
 			}
