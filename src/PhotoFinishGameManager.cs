@@ -185,7 +185,7 @@ public class PhotoFinishGameManager  : GamesManagerBase, IGamesManager
 			_photFinishUI.ShowTime(_timeManager.GetTimeAfterCrossing(), GetPerformanceFromTime(_timeManager.GetTimeAfterCrossing()));
 			_crossedLine = false;
 			_timeManager.FinishCrossFinishLine();
-			_photFinishUI.SetTimesText(_timeManager.GetTimeAfterCrossing());
+			_photFinishUI.SetTimesText(Mathf.Abs(_timeManager.GetTimeAfterCrossing()));
 		}
 		else
 		{
@@ -214,12 +214,13 @@ public class PhotoFinishGameManager  : GamesManagerBase, IGamesManager
 			car = Random.Range(0, 5);
 			
 			// Once more cars have started than _numOfCarsInRaceMode, the times are handed to the
-			// race-day manager.
+			// race-day manager and no further car starts.
 			if (_numCarsRaceMode > _numOfCarsInRaceMode)
 			{
 				FinishRace();
 				IntroRaceDayGameManager.Instance.SaveTimes(_times);
 				IntroRaceDayGameManager.Instance.FinishGame();
+				return;
 			}
 			
 			_numCarsRaceMode++;
