@@ -109,8 +109,8 @@ public class FullGameManager : SingletonGameObject<FullGameManager>
 
 	public void DeleteData()
 	{
-		// After the wipe, stats and the id are written again so later reads find values.
-		// InitSaveUniqueID then sees a non-empty id and leaves it.
+		// After the wipe, stats, the id and the played-games counts are written again so later
+		// reads find values. InitSaveUniqueID then sees a non-empty id and leaves it.
 		GameData.Instance.DeleteAll();
 		StatsSaveData timeData = new StatsSaveData();
 		GameData.Instance.GetCollection(NAME_SAVE_FILE).SetVariable(NAME_SAVE_DATA, timeData);
@@ -119,6 +119,7 @@ public class FullGameManager : SingletonGameObject<FullGameManager>
 		GameData.Instance.GetCollection(NAME_SAVE_FILE).SetVariable(NAME_UNIQUE_ID, uniqueID);
 		
 		InitSaveUniqueID();
+		InitSavePlayedGames();
 	}
 
 	void OnApplicationQuit()
