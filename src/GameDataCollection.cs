@@ -80,7 +80,10 @@ public class GameDataCollection
 	{
 		_variables.Clear();
 		_marked = false;
-		File.Delete(_path);
+		if (File.Exists(_path))
+		{
+			File.Delete(_path);
+		}
 	}
 	#endregion
 }
