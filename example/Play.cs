@@ -93,9 +93,34 @@ public static class Play
 
 	#region LAUNCH AND MENU
 	/// <summary>
-	/// The first scene: the splash and its logos, then the main menu.
+	/// The first scene up to the main menu, what was saved, and the competition's popup if open.
 	/// </summary>
 	public static void Launch()
+	{
+		OpenMenu();
+		Show.Line("main menu opened");
+		Show.Menu();
+		FullGameManager manager = SingletonGameObject<FullGameManager>.instance;
+		Show.Line("competition " + (manager.IsCompetitionAvailable ? "open" : "closed"));
+		Show.Line("saved id " + Show.Save().GetStringVariable(manager.NAME_UNIQUE_ID));
+		Show.Progress();
+		EnterCompetitionPopup popup = Find<EnterCompetitionPopup>();
+		if (popup)
+		{
+			GraphicRaycaster menu = Scenes.MenuHandler.transform.parent.GetComponent<GraphicRaycaster>();
+			Show.Line("popup: " + popup.gameObject.GetComponentInChildren<Text>().text + "; menu takes taps: " + menu.enabled);
+			Tap(popup.gameObject, popup.Enter, "Enter");
+			Run(Wait(0.1f));
+			Show.Line("menu takes taps: " + menu.enabled);
+		}
+		Run(Wait(1f));
+		Show.Unwatch();
+	}
+
+	/// <summary>
+	/// The splash's logos faded in and out, then the main menu.
+	/// </summary>
+	public static void OpenMenu()
 	{
 		Engine.LoadScene((int)GameScenes.LogoSplash);
 		CanvasGroup[] logos = Scenes.Logos;
@@ -105,23 +130,6 @@ public static class Play
 		CanvasGroup white = Scenes.WhiteFade;
 		Show.Watch(() => white.gameObject.activeSelf ? "white fade " + (white.alpha >= 1 ? "shown" : white.alpha <= 0 ? "gone" : "fading") : null);
 		Run(Wait(0.1f));
-		Show.Line("main menu opened");
-		Show.Menu();
-		FullGameManager manager = SingletonGameObject<FullGameManager>.instance;
-		Show.Line("competition " + (manager.IsCompetitionAvailable ? "open" : "closed"));
-		GameDataCollection save = Show.Save();
-		Show.Line("saved id " + save.GetStringVariable(manager.NAME_UNIQUE_ID));
-		Show.Progress();
-		EnterCompetitionPopup popup = Find<EnterCompetitionPopup>();
-		if (popup)
-		{
-			Show.Line("popup: " + popup.gameObject.GetComponentInChildren<Text>().text + "; menu takes taps: " + Scenes.MenuHandler.transform.parent.GetComponent<GraphicRaycaster>().enabled);
-			Tap(popup.gameObject, popup.Enter, "Enter");
-			Run(Wait(0.1f));
-			Show.Line("menu takes taps: " + Scenes.MenuHandler.transform.parent.GetComponent<GraphicRaycaster>().enabled);
-		}
-		Run(Wait(1f));
-		Show.Unwatch();
 	}
 
 	/// <summary>

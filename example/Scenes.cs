@@ -241,9 +241,9 @@ public static class Scenes
 		Scene(GameScenes.MainMenu, MainMenu);
 		Scene(GameScenes.Loading, Loading);
 		Scene(GameScenes.StartingGrid_Intro, () => Intro<IntroStartingGridGameManager>("IntroGameManagerStartingGrid", GameScenes.StartingGrid_Game, "Starting Grid",
-			screen => Results<StartingGridResultsController>(screen, Rows(screen, 5).Concat(new object[] { "_text", RowLabels = Many<Text>("Start", screen, 5) }).ToArray()), "_maxNumberOfRaces", 5));
+			screen => Results<StartingGridResultsController>(screen, Rows(screen, 5).Concat(new object[] { "_text", RowLabels = Many<Text>("Start", screen, 5), "_minTimeAchievement", 0.12f }).ToArray()), "_maxNumberOfRaces", 5));
 		Scene(GameScenes.GearChange_Intro, () => Intro<IntroGearChangeGameManager>("IntroGameManagerGearChange", GameScenes.GearChange_Game, "Gear Change",
-			screen => Results<GearChangeResultsController>(screen, Rows(screen, 7))));
+			screen => Results<GearChangeResultsController>(screen, Rows(screen, 7).Concat(new object[] { "_minTimeAchievement", 0.35f }).ToArray())));
 		Scene(GameScenes.BrakingChallenge_Intro, () => Intro<IntroBrakingZoneGameManager>("IntroBrakingZoneGameManager", GameScenes.BrakingChallenge_Game, "Braking Challenge",
 			screen => Results<BrakingChallangeResultsController>(screen, new object[] { "_time", RowTimes = Many<Text>("Time", screen, 10), "_errorBars", Bars = Many<Image>("Bar", screen, 5, "fillAmount", 0f),
 				"_breakingBar", Make<RectTransform>("BarWidth", screen, "sizeDelta", new Vector2(250, 20)) })));
@@ -260,7 +260,11 @@ public static class Scenes
 		Scene(GameScenes.PhotoFinish_Game, PhotoFinish);
 		Scene(GameScenes.RaceDay, RaceDay);
 		Engine.AddSprites("StartingGridLights", "LedOff", "LedRed");
-		Engine.AddPrefab("EnterCompetitionPopup", popup => Add<EnterCompetitionPopup>(Make<Text>("PopupText", popup.transform, "text", "A competition is open: enter it from the Race Day results")));
+		Engine.AddPrefab("EnterCompetitionPopup", popup =>
+		{
+			Add<EnterCompetitionPopup>(popup.transform);
+			Make<Text>("PopupText", popup.transform, "text", "A competition is open: enter it from the Race Day results");
+		});
 		Engine.AddPrefab("GhostCar", ghost => Add<Renderer>(ghost.transform));
 	}
 

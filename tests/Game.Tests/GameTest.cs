@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -32,6 +33,7 @@ public abstract class GameTest : IDisposable
 		Global.RaceDay = Global.SplashScreen = false;
 		Play.ShareResults = Play.EnterCompetition = false;
 		PlayGameServices.scores.Clear();
+		PlayGameServices.achievements.Clear();
 		HttpClient.DefaultProxy = new WebProxy();
 	}
 
@@ -70,8 +72,38 @@ public abstract class GameTest : IDisposable
 		return float.Parse(printed.Trim('(', ')'), System.Globalization.CultureInfo.InvariantCulture);
 	}
 
-	protected static void Near(float expected, string printed, float tolerance = 0.012f)
+	/// <summary>
+	/// A time as the game measures it: the tap lands on a frame and gets up to 5 ms of jitter.
+	/// </summary>
+	protected static void Near(float expected, string printed, float tolerance = 0.025f)
 	{
 		Assert.InRange(Number(printed), expected - tolerance, expected + tolerance);
+	}
+
+	protected static void TotalIsTheSumOfTheRows()
+	{
+		Assert.Equal(Rows.Sum(Number), Number(Scenes.Total.text), 2);
+	}
+
+	/// <summary>
+	/// The example run as its own process on this test's data folder; what it printed.
+	/// </summary>
+	protected string Example(params string[] args)
+	{
+		ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+		start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Example.dll"));
+		foreach (string arg in args)
+		{
+			start.ArgumentList.Add(arg);
+		}
+		start.Environment["PERSISTENT_DATA_PATH"] = DataFolder;
+		start.Environment.Remove("HTTP_PROXY");
+		using (Process process = Process.Start(start))
+		{
+			string output = process.StandardOutput.ReadToEnd();
+			process.WaitForExit();
+			Assert.True(process.ExitCode == 0, output);
+			return output;
+		}
 	}
 }
