@@ -82,7 +82,7 @@ public abstract class GameTest : IDisposable
 
 	protected static void TotalIsTheSumOfTheRows()
 	{
-		Assert.Equal(Rows.Sum(Number), Number(Scenes.Total.text), 2);
+		Assert.Equal(Rows.Sum(Number), Number(Scenes.Total.text), 0.005);
 	}
 
 	/// <summary>

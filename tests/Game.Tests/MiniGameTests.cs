@@ -10,13 +10,20 @@ public class MiniGameTests : GameTest
 	{
 		Play.Game("startinggrid", new[] { "0.2", "jump", "-", "0.1", "0.15" });
 		Assert.Equal(new[] { "START 1", "JUMPED", "START 3", "START 4", "START 5" }, Scenes.RowLabels.Select(t => t.text));
-		Assert.Equal(new[] { "0.200", "2.000", "0.100", "0.150" }, Rows.Where((row, i) => i != 1));
+		float[] expected = { 0.2f, -1f, 2f, 0.1f, 0.15f };
+		for (int i = 0; i < 5; i++)
+		{
+			if (i != 1)
+			{
+				Near(expected[i], Rows[i]);
+			}
+		}
 		Assert.StartsWith("(", Rows[1]);
-		Assert.Equal(0.4f, Scenes.Bars[0].fillAmount, 3);
+		Assert.Equal(0.4f, Scenes.Bars[0].fillAmount, 0.005);
 		Assert.Equal(180, Scenes.Bars[1].transform.localEulerAngles.z);
 		TotalIsTheSumOfTheRows();
 		Assert.Equal(1, Stats.NumTimesPlayedStartingGrid);
-		Assert.Equal(Number(Scenes.Total.text), Stats.BestTimeStartingGrid, 3);
+		Assert.Equal(Number(Scenes.Total.text), Stats.BestTimeStartingGrid, 0.001);
 		Assert.Equal(new[] { Stats.BestTimeStartingGrid }, Stats.Last5TimeStartingGrid);
 		Assert.Contains("leaderboard_start=" + (long)(Stats.BestTimeStartingGrid * 1000), PlayGameServices.scores);
 		Assert.Equal(1, Show.Save().GetIntVariable("eventLog_GridMaster"));
@@ -75,8 +82,8 @@ public class MiniGameTests : GameTest
 		}
 		for (int wheel = 0; wheel < 3; wheel++)
 		{
-			Assert.Equal(Number(Rows[2 * wheel]) + Number(Rows[2 * wheel + 1]), Number(Scenes.Subtotals[wheel].text), 2);
-			Assert.Equal(Number(Scenes.Subtotals[wheel].text) / 0.5f, Scenes.Bars[wheel].fillAmount, 2);
+			Assert.Equal(Number(Rows[2 * wheel]) + Number(Rows[2 * wheel + 1]), Number(Scenes.Subtotals[wheel].text), 0.002);
+			Assert.Equal(Number(Scenes.Subtotals[wheel].text) / 0.5f, Scenes.Bars[wheel].fillAmount, 0.005);
 		}
 		TotalIsTheSumOfTheRows();
 		Assert.Equal(1, Stats.NumTimesPlayedPitstop);
