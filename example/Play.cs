@@ -222,7 +222,17 @@ public static class Play
 	private static void Back()
 	{
 		Show.Line("tap back");
-		Engine.Press(Find<UIResultsScreenBase>().GoToMainMenu);
+		UIResultsScreenBase results = Find<UIResultsScreenBase>();
+		IntroTyreChangeGameManager pitStop = Find<IntroTyreChangeGameManager>();
+		Engine.Press(() =>
+		{
+			// The pit stop's Back button also stops its sound, which goes on in practice.
+			if (pitStop)
+			{
+				pitStop.StopSound();
+			}
+			results.GoToMainMenu();
+		});
 		Run(Until(() => Application.loadedLevel == (int)GameScenes.MainMenu, "the main menu"));
 		Run(Wait(0.5f));
 		Show.Line("main menu opened");
@@ -386,9 +396,10 @@ public static class Play
 	/// </summary>
 	public static IEnumerator GearChange(string[] taps)
 	{
-		GameObject blue = Scenes.BlueLight, button = Scenes.GameButton;
+		GameObject[] lights = Scenes.GearLights;
+		GameObject blue = lights[2], button = Scenes.GameButton;
 		GamesManagerBase manager = Scenes.Manager;
-		Show.Watch(() => "gear " + (Gear() + 1) + (blue.activeSelf ? ": blue light" : ""));
+		Show.Watch(() => "gear " + (Gear() + 1) + " lights: " + string.Join(" ", new[] { "green", "red", "blue" }.Where((light, i) => lights[i].activeSelf).DefaultIfEmpty("off")));
 		yield return Until(() => Scenes.Timer.IsTimerStarted(), "the start");
 		foreach (string tap in taps)
 		{

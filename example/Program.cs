@@ -73,7 +73,7 @@ Options after the inputs of a game: --share (Facebook and Twitter), --compete (r
 				if (!Play.IsGame(job))
 				{
 					Console.WriteLine(USAGE);
-					return 2;
+					return job.Length == 0 ? 0 : 2;
 				}
 				Play.Game(job, inputs);
 				break;

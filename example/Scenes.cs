@@ -26,7 +26,7 @@ public static class Scenes
 	public static RectTransform SecondHand;
 	public static GameObject[] RedLights;
 	public static GameObject Arrows;
-	public static GameObject BlueLight;
+	public static GameObject[] GearLights;
 	public static GameObject[] GearsOn;
 	public static float[] GearSeconds;
 	public static FollowSpline BrakingCar;
@@ -461,7 +461,7 @@ public static class Scenes
 		Transform lights = Make<Transform>("Lights", root);
 		Transform[] off = new[] { "Green", "Red", "Blue" }.Select(c => Make<Transform>(c + "Off", lights)).ToArray();
 		Transform[] on = new[] { "Green", "Red", "Blue" }.Select(c => Hidden(Make<Transform>(c + "On", lights))).ToArray();
-		BlueLight = on[2].gameObject;
+		GearLights = on.Select(light => light.gameObject).ToArray();
 		GearChangeLightsController lightsController = Add<GearChangeLightsController>(lights, "_greenLightOff", off[0], "_redLightOff", off[1], "_blueLightOff", off[2],
 			"_greenLightOn", on[0], "_redLightOn", on[1], "_blueLightOn", on[2], "_preLights", Many<SpriteRenderer>("PreLight", lights, 3),
 			"_colorPreOn", new Color(1, 1, 0, 1), "_colorPreOff", new Color(0.2f, 0.2f, 0.2f, 1));

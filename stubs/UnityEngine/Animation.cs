@@ -40,11 +40,6 @@ namespace UnityEngine
 			_clips[newName] = clip;
 		}
 
-		public bool isPlaying
-		{
-			get { return _playing != null; }
-		}
-
 		internal bool PlayClip(string clipName)
 		{
 			current = clipName;

@@ -148,11 +148,6 @@ namespace UnityEngine
 			Broadcast("OnApplicationQuit");
 		}
 
-		public static void Pause(bool paused)
-		{
-			Broadcast("OnApplicationPause", paused);
-		}
-
 		/// <summary>Destroys every object and forgets what is pending, as a new player process would start.</summary>
 		public static void Reset()
 		{
@@ -445,11 +440,11 @@ namespace UnityEngine
 			Errors.Add(line);
 		}
 
-		private static void Broadcast(string name, params object[] args)
+		private static void Broadcast(string name)
 		{
 			foreach (MonoBehaviour behaviour in _objects.ToArray().SelectMany(go => go._components.OfType<MonoBehaviour>()))
 			{
-				Send(behaviour, name, args);
+				Send(behaviour, name, new object[0]);
 			}
 		}
 		#endregion
