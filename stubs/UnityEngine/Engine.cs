@@ -97,7 +97,7 @@ namespace UnityEngine
 			Time.realtimeSinceStartup = (float)_time;
 			foreach (Action action in Take(_nextFrame))
 			{
-				action();
+				Press(action);
 			}
 			RunStarts();
 			CheckTriggers();
@@ -130,7 +130,7 @@ namespace UnityEngine
 			Pace();
 		}
 
-		/// <summary>A button press or other input, with what it throws reported as the console does.</summary>
+		/// <summary>A button press or a plug-in's callback, with what it throws reported as the console does.</summary>
 		public static void Press(Action action)
 		{
 			try
