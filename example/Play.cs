@@ -399,7 +399,9 @@ public static class Play
 		GameObject[] lights = Scenes.GearLights;
 		GameObject blue = lights[2], button = Scenes.GameButton;
 		GamesManagerBase manager = Scenes.Manager;
-		Show.Watch(() => "gear " + (Gear() + 1) + " lights: " + string.Join(" ", new[] { "green", "red", "blue" }.Where((light, i) => lights[i].activeSelf).DefaultIfEmpty("off")));
+		SpriteRenderer[] preLights = Scenes.PreLights;
+		Show.Watch(() => "gear " + (Gear() + 1) + " pre-lights " + preLights.Count(l => l.color.g == 1) + ", lights: "
+			+ string.Join(" ", new[] { "green", "red", "blue" }.Where((light, i) => lights[i].activeSelf).DefaultIfEmpty("off")));
 		yield return Until(() => Scenes.Timer.IsTimerStarted(), "the start");
 		foreach (string tap in taps)
 		{

@@ -27,6 +27,7 @@ public static class Scenes
 	public static GameObject[] RedLights;
 	public static GameObject Arrows;
 	public static GameObject[] GearLights;
+	public static SpriteRenderer[] PreLights;
 	public static GameObject[] GearsOn;
 	public static float[] GearSeconds;
 	public static FollowSpline BrakingCar;
@@ -463,7 +464,7 @@ public static class Scenes
 		Transform[] on = new[] { "Green", "Red", "Blue" }.Select(c => Hidden(Make<Transform>(c + "On", lights))).ToArray();
 		GearLights = on.Select(light => light.gameObject).ToArray();
 		GearChangeLightsController lightsController = Add<GearChangeLightsController>(lights, "_greenLightOff", off[0], "_redLightOff", off[1], "_blueLightOff", off[2],
-			"_greenLightOn", on[0], "_redLightOn", on[1], "_blueLightOn", on[2], "_preLights", Many<SpriteRenderer>("PreLight", lights, 3),
+			"_greenLightOn", on[0], "_redLightOn", on[1], "_blueLightOn", on[2], "_preLights", PreLights = Many<SpriteRenderer>("PreLight", lights, 3, "color", new Color(0.2f, 0.2f, 0.2f, 1)),
 			"_colorPreOn", new Color(1, 1, 0, 1), "_colorPreOff", new Color(0.2f, 0.2f, 0.2f, 1));
 		Transform gears = Make<Transform>("Gears", hud);
 		GearsOn = Many<Transform>("GearOn", gears, 8).Select(g => Hidden(g).gameObject).ToArray();
