@@ -421,7 +421,7 @@ public static class Play
 	/// <summary>
 	/// Seconds until the car's front reaches the collider (negative: since it did), at its speed.
 	/// </summary>
-	private static float Until(BoxCollider target)
+	private static float SecondsTo(BoxCollider target)
 	{
 		BoxCollider car = Scenes.BrakingCar.GetComponent<BoxCollider>();
 		float gap = target.transform.position.z + target.center.z - target.size.z / 2 - (car.transform.position.z + car.center.z + car.size.z / 2);
@@ -447,9 +447,9 @@ public static class Play
 			}
 			BoxCollider[] zone = road.GetComponentsInChildren<BoxCollider>().Where(c => c.gameObject.layer != 10).OrderBy(c => c.gameObject.layer).ToArray();
 			float press = Seconds(inputs[i]), release = Seconds(inputs[i + 1]);
-			yield return Until(() => Until(zone[0]) <= -press, "the press");
+			yield return Until(() => SecondsTo(zone[0]) <= -press, "the press");
 			Tap(Scenes.GameButton, manager.PressedRaceButton, "brake " + inputs[i] + " s from the zone");
-			yield return Until(() => Until(zone[1]) <= -release, "the release");
+			yield return Until(() => SecondsTo(zone[1]) <= -release, "the release");
 			Show.Line("release brake " + inputs[i + 1] + " s from the zone's end");
 			Engine.Press(manager.ReleasedRaceButton);
 		}
