@@ -85,21 +85,21 @@ public static class Scenes
 		for (int i = 0; i < fields.Length; i += 2)
 		{
 			string name = (string)fields[i];
-			Type type = target.GetType();
-			while (type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) == null
-				&& type.GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly) == null)
+			const BindingFlags DECLARED = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			for (Type type = target.GetType(); ; type = type.BaseType ?? throw new MissingFieldException(target.GetType().Name, name))
 			{
-				type = type.BaseType ?? throw new MissingFieldException(target.GetType().Name, name);
-			}
-			FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (field != null)
-			{
-				field.SetValue(target, As(fields[i + 1], field.FieldType));
-			}
-			else
-			{
-				PropertyInfo property = type.GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
-				property.SetValue(target, As(fields[i + 1], property.PropertyType));
+				FieldInfo field = type.GetField(name, DECLARED);
+				PropertyInfo property = type.GetProperty(name, DECLARED);
+				if (field != null)
+				{
+					field.SetValue(target, As(fields[i + 1], field.FieldType));
+					break;
+				}
+				if (property != null && property.CanWrite)
+				{
+					property.SetValue(target, As(fields[i + 1], property.PropertyType));
+					break;
+				}
 			}
 		}
 		return target;

@@ -67,11 +67,6 @@ public static class Show
 		}
 	}
 
-	public static string Time3(double time)
-	{
-		return Global.GetPrintedTime(time);
-	}
-
 	public static void Menu()
 	{
 		Line("screen: " + string.Join(", ", Scenes.MenuScreens.Where(s => s.gameObject.activeSelf).Select(s => s.name))
@@ -123,18 +118,26 @@ public static class Show
 	public static void Saved(string game)
 	{
 		StatsSaveData stats = Stats();
-		int plays = (int)typeof(StatsSaveData).GetProperty("NumTimesPlayed" + game).GetValue(stats);
-		Line("saved " + game + ": plays " + plays + ", best " + (plays == 0 ? "-.---" : Time3((float)typeof(StatsSaveData).GetProperty("BestTime" + game).GetValue(stats)))
-			+ ", average " + (plays == 0 ? "-.---" : Time3((double)typeof(StatsSaveData).GetProperty("AverageTime" + game).GetValue(stats)))
-			+ ", last five [" + string.Join(", ", ((Queue<float>)typeof(StatsSaveData).GetProperty("Last5Time" + game).GetValue(stats)).Select(t => Time3(t))) + "]");
+		int plays = (int)Stat(stats, "NumTimesPlayed", game);
+		Line("saved " + game + ": plays " + plays + ", best " + (plays == 0 ? "-.---" : Global.GetPrintedTime((float)Stat(stats, "BestTime", game)))
+			+ ", average " + (plays == 0 ? "-.---" : Global.GetPrintedTime((double)Stat(stats, "AverageTime", game)))
+			+ ", last five [" + string.Join(", ", ((Queue<float>)Stat(stats, "Last5Time", game)).Select(t => Global.GetPrintedTime(t))) + "]");
 		Progress();
+	}
+
+	/// <summary>
+	/// One of a game's saved figures, e.g. "BestTime" of "Pitstop".
+	/// </summary>
+	private static object Stat(StatsSaveData stats, string figure, string game)
+	{
+		return typeof(StatsSaveData).GetProperty(figure + game).GetValue(stats);
 	}
 
 	public static void Progress()
 	{
 		GameDataCollection save = Save();
 		Line("stats plays: " + string.Join(", ", new[] { "StartingGrid", "GearChange", "BrakingChallenge", "Pitstop", "PhotoFinish", "RaceDay" }
-			.Select(game => game + " " + typeof(StatsSaveData).GetProperty("NumTimesPlayed" + game).GetValue(Stats()))));
+			.Select(game => game + " " + Stat(Stats(), "NumTimesPlayed", game))));
 		Dictionary<GameScenes, int> played = (Dictionary<GameScenes, int>)save.GetObjectVariable(SingletonGameObject<FullGameManager>.instance.NUM_PLAYED_GAMES);
 		Line("played games: " + (played == null ? "none" : string.Join(", ", played.Select(p => p.Key + " " + p.Value))));
 		Line("achievement events: " + string.Join(", ", Enum.GetValues<AchievementsNames>().Where(a => save.GetIntVariable("eventLog_" + a) > 0).Select(a => a + " " + save.GetIntVariable("eventLog_" + a))));

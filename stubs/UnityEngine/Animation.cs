@@ -25,6 +25,7 @@ namespace UnityEngine
 	{
 		internal readonly Dictionary<string, AnimationClip> _clips = new Dictionary<string, AnimationClip>();
 		private AnimationClip _playing;
+		private AnimationEvent[] _events;
 		private float _time;
 		private int _nextEvent;
 		private Vector3 _from;
@@ -44,6 +45,7 @@ namespace UnityEngine
 		{
 			current = clipName;
 			_clips.TryGetValue(clipName, out _playing);
+			_events = _playing == null ? null : _playing.events.OrderBy(e => e.time).ToArray();
 			_time = 0;
 			_nextEvent = 0;
 			_from = transform.localPosition;
@@ -62,7 +64,7 @@ namespace UnityEngine
 			{
 				transform.localPosition = clip.length > 0 ? Vector3.Lerp(_from, clip.position.Value, _time / clip.length) : clip.position.Value;
 			}
-			AnimationEvent[] events = clip.events.OrderBy(e => e.time).ToArray();
+			AnimationEvent[] events = _events;
 			while (_playing == clip && _nextEvent < events.Length && events[_nextEvent].time <= _time)
 			{
 				gameObject.SendMessage(events[_nextEvent++].functionName);
