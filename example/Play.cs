@@ -17,9 +17,10 @@ public static class Play
 {
 	#region RUNNING
 	/// <summary>
-	/// On a results screen: share the score on Facebook and Twitter, enter the competition.
+	/// On a results screen: share the score on Facebook and Twitter, enter the competition, play
+	/// the practice game again.
 	/// </summary>
-	public static bool ShareResults, EnterCompetition;
+	public static bool ShareResults, EnterCompetition, PlayAgain;
 
 	public static void Run(IEnumerator script)
 	{
@@ -199,21 +200,53 @@ public static class Play
 
 	/// <summary>
 	/// From the menu's Practice screen through the loading scene and the game's intro into the game,
-	/// then Back to the menu.
+	/// and again from its results if asked, then Back to the menu.
 	/// </summary>
 	public static void Practice(string game, string[] inputs)
 	{
 		Menu("Practice");
 		Show.Line("tap " + game);
 		Engine.Press(() => ((UIPracticeScreen)Scenes.MenuScreens[1]).GoToGame((int)INTROS[game]));
+		Load(game);
+		Intro(game, inputs, true);
+		if (PlayAgain)
+		{
+			ResultsButton("play again", () => Find<IntroGamePreloader>().GoToGame((int)INTROS[game]));
+			Load(game);
+			Intro(game, inputs, false);
+		}
+		Back();
+	}
+
+	/// <summary>
+	/// The loading scene with its turning second hand, until the game's intro opens.
+	/// </summary>
+	private static void Load(string game)
+	{
 		Run(Until(() => Application.loadedLevel == (int)GameScenes.Loading, "the loading scene"));
 		Show.Line("loading scene opened");
 		RectTransform hand = Scenes.SecondHand;
 		Show.Watch(() => "second hand at " + (Math.Round(hand.localEulerAngles.z / 90) * 90 + 0.0).ToString(CultureInfo.InvariantCulture) + " degrees");
 		Run(Until(() => Application.loadedLevel == (int)INTROS[game], "the intro"));
 		Show.Unwatch();
-		Intro(game, inputs, true);
-		Back();
+	}
+
+	/// <summary>
+	/// A results screen's button; the pit stop's buttons also stop its sound, which goes on in
+	/// practice.
+	/// </summary>
+	private static void ResultsButton(string what, Action wired)
+	{
+		Show.Line("tap " + what);
+		IntroTyreChangeGameManager pitStop = Find<IntroTyreChangeGameManager>();
+		Engine.Press(() =>
+		{
+			if (pitStop)
+			{
+				pitStop.StopSound();
+			}
+			wired();
+		});
 	}
 
 	/// <summary>
@@ -221,18 +254,7 @@ public static class Play
 	/// </summary>
 	private static void Back()
 	{
-		Show.Line("tap back");
-		UIResultsScreenBase results = Find<UIResultsScreenBase>();
-		IntroTyreChangeGameManager pitStop = Find<IntroTyreChangeGameManager>();
-		Engine.Press(() =>
-		{
-			// The pit stop's Back button also stops its sound, which goes on in practice.
-			if (pitStop)
-			{
-				pitStop.StopSound();
-			}
-			results.GoToMainMenu();
-		});
+		ResultsButton("back", Find<UIResultsScreenBase>().GoToMainMenu);
 		Run(Until(() => Application.loadedLevel == (int)GameScenes.MainMenu, "the main menu"));
 		Run(Wait(0.5f));
 		Show.Line("main menu opened");

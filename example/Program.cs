@@ -12,7 +12,7 @@ public static class Program
 	private const string USAGE = @"usage: dotnet run --project example -- <job> [inputs]
   launch                        the splash, the main menu and the saved defaults
   menu <screen>...              switch menu screens: MainMenu, Practice, Stats, Settings, HighScores
-  practice <game> <inputs>...   from the Practice screen into a game and back
+  practice <game> <inputs>...   from the Practice screen into a game and back; --again: once more from its results
   startinggrid <x5>             seconds after lights out, jump, or - (no tap)
   gearchange <x7>               seconds from the blue light (negative: early), or -
   braking <x10>                 per curve: press from the zone's entry, release from its exit, or - -
@@ -41,6 +41,7 @@ Options after the inputs of a game: --share (Facebook and Twitter), --compete (r
 		Show.Hook();
 		Play.ShareResults = args.Contains("--share");
 		Play.EnterCompetition = args.Contains("--compete");
+		Play.PlayAgain = args.Contains("--again");
 		switch (job)
 		{
 			case "launch":

@@ -1,6 +1,5 @@
 // Stand-in for the FMOD Studio sound engine and its Unity integration (a sound device): an event
-// made from a path keeps whether it plays, is paused or stopped, its timeline position and its
-// parameter values. No audio.
+// made from a path keeps whether it is paused or released and its timeline position. No audio.
 using System.Collections.Generic;
 
 public class FMODAsset : UnityEngine.Object
@@ -41,11 +40,8 @@ namespace FMOD.Studio
 
 	public class ParameterInstance
 	{
-		public float value { get; private set; }
-
 		public void setValue(float newValue)
 		{
-			value = newValue;
 		}
 	}
 
@@ -60,19 +56,16 @@ namespace FMOD.Studio
 		}
 
 		public string path { get; private set; }
-		public bool playing { get; private set; }
 		public bool paused { get; private set; }
 		public bool released { get; private set; }
 
 		public void start()
 		{
-			playing = true;
 			_position = 0;
 		}
 
 		public void stop(STOP_MODE mode)
 		{
-			playing = false;
 		}
 
 		public void setPaused(bool value)

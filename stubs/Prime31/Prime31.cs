@@ -1,6 +1,6 @@
 // Stand-ins for the Prime31 plug-ins (Play Games Services, Twitter, Facebook, Etcetera) and the
-// Flurry analytics plug-in: sign-in, social and analytics services. They keep what they are given
-// and write one line each through Debug.Log. They start signed out; authenticate and
+// Flurry analytics plug-in: sign-in, social and analytics services. The Prime31 ones keep what they
+// are given; each call writes one line through Debug.Log. They start signed out; authenticate and
 // showLoginDialog sign in (Twitter then raises loginSucceededEvent on the next frame).
 using System;
 using System.Collections.Generic;
@@ -155,8 +155,6 @@ namespace Prime31
 
 public static class FlurryAndroid
 {
-	public static readonly List<string> events = new List<string>();
-
 	public static void onStartSession(string apiKey, bool initializeInAppPurchase, bool enableAppCircle)
 	{
 		Debug.Log("Flurry: session started");
@@ -169,13 +167,11 @@ public static class FlurryAndroid
 
 	public static void logEvent(string eventName)
 	{
-		events.Add(eventName);
 		Debug.Log("Flurry: " + eventName);
 	}
 
 	public static void logEvent(string eventName, Dictionary<string, string> parameters)
 	{
-		events.Add(eventName);
 		Debug.Log("Flurry: " + eventName + " " + string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value)));
 	}
 }

@@ -73,7 +73,6 @@ namespace UnityEngine
 
 	public enum Space
 	{
-		World,
 		Self
 	}
 
@@ -84,7 +83,6 @@ namespace UnityEngine
 
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = new Vector3(1, 1, 1);
 
 		public Transform parent
 		{

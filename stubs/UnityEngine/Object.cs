@@ -45,11 +45,6 @@ namespace UnityEngine
 			return _id;
 		}
 
-		public override string ToString()
-		{
-			return name;
-		}
-
 		internal static int NewId()
 		{
 			return ++_lastId;

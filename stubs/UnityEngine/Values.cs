@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's value types and maths: Vector2, Vector3, Quaternion (kept as
 // Euler angles), Color and Mathf.
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -12,11 +11,6 @@ namespace UnityEngine
 		{
 			this.x = x;
 			this.y = y;
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
 		}
 	}
 
@@ -69,11 +63,6 @@ namespace UnityEngine
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
 		{
 			return a + (b - a) * Mathf.Clamp01(t);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
 		}
 	}
 

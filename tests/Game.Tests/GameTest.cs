@@ -31,7 +31,7 @@ public abstract class GameTest : IDisposable
 		Engine.Reset();
 		Engine.PersistentDataPath = DataFolder;
 		Global.RaceDay = Global.SplashScreen = false;
-		Play.ShareResults = Play.EnterCompetition = false;
+		Play.ShareResults = Play.EnterCompetition = Play.PlayAgain = false;
 		PlayGameServices.scores.Clear();
 		PlayGameServices.achievements.Clear();
 		HttpClient.DefaultProxy = new WebProxy();

@@ -75,15 +75,16 @@ public class LaunchAndMenuTests : GameTest
 	}
 
 	[Fact]
-	public void Practice_goes_through_loading_and_the_intro_into_the_game_and_back_to_the_practice_screen()
+	public void Practice_goes_through_loading_and_the_intro_into_the_game_again_from_its_results_and_back_to_the_practice_screen()
 	{
 		Play.Launch();
+		Play.PlayAgain = true;
 		Play.Practice("startinggrid", new[] { "0.2", "0.2", "0.2", "0.2", "0.2" });
 		Assert.Equal((int)GameScenes.MainMenu, Application.loadedLevel);
 		Assert.Equal(new[] { "Practice" }, Scenes.MenuScreens.Where(s => s.gameObject.activeSelf).Select(s => s.name));
 		Assert.Equal("PracticeSpline", Scenes.MenuCamera.Spline.name);
 		Assert.False(Scenes.WhiteFade.gameObject.activeSelf);
-		Assert.Equal(1, Stats.NumTimesPlayedStartingGrid);
+		Assert.Equal(2, Stats.NumTimesPlayedStartingGrid);
 		Assert.Empty(Engine.Errors);
 	}
 }
