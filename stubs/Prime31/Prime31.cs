@@ -1,7 +1,8 @@
 // Stand-ins for the Prime31 plug-ins (Play Games Services, Twitter, Facebook, Etcetera) and the
 // Flurry analytics plug-in: sign-in, social and analytics services. The Prime31 ones keep what they
 // are given; each call writes one line through Debug.Log. They start signed out; authenticate and
-// showLoginDialog sign in (Twitter then raises loginSucceededEvent on the next frame).
+// showLoginDialog sign in (Twitter then raises loginSucceededEvent on the next frame). Their state
+// is public, so that each test starts signed out with nothing kept.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,30 +12,32 @@ namespace Prime31
 {
 	public static class PlayGameServices
 	{
-		private static bool _signedIn;
+		public static bool signedIn;
+		public static int leaderboardsShown;
 
 		public static readonly List<string> scores = new List<string>();
 		public static readonly List<string> achievements = new List<string>();
 
 		public static bool isSignedIn()
 		{
-			return _signedIn;
+			return signedIn;
 		}
 
 		/// <summary>Silent sign-in needs an account signed in before; this player has none.</summary>
 		public static void attemptSilentAuthentication()
 		{
-			Debug.Log("PlayGameServices: silent sign-in " + (_signedIn ? "succeeded" : "failed: signed out"));
+			Debug.Log("PlayGameServices: silent sign-in " + (signedIn ? "succeeded" : "failed: signed out"));
 		}
 
 		public static void authenticate()
 		{
-			_signedIn = true;
+			signedIn = true;
 			Debug.Log("PlayGameServices: signed in");
 		}
 
 		public static void showLeaderboards()
 		{
+			leaderboardsShown++;
 			Debug.Log("PlayGameServices: leaderboards shown " + (scores.Count == 0 ? "(no scores)" : string.Join(", ", scores)));
 		}
 
@@ -66,7 +69,7 @@ namespace Prime31
 
 	public static class TwitterCombo
 	{
-		private static bool _loggedIn;
+		public static bool loggedIn;
 
 		public static readonly List<string> posts = new List<string>();
 
@@ -77,13 +80,13 @@ namespace Prime31
 
 		public static bool isLoggedIn()
 		{
-			return _loggedIn;
+			return loggedIn;
 		}
 
 		public static void showLoginDialog()
 		{
 			Debug.Log("Twitter: login dialog shown, player signs in");
-			_loggedIn = true;
+			loggedIn = true;
 			Engine.NextFrame(() => TwitterManager.LoginSucceeded("player"));
 		}
 

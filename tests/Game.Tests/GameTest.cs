@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -32,8 +33,11 @@ public abstract class GameTest : IDisposable
 		Engine.PersistentDataPath = DataFolder;
 		Global.RaceDay = Global.SplashScreen = false;
 		Play.ShareResults = Play.EnterCompetition = Play.PlayAgain = false;
+		PlayGameServices.signedIn = TwitterCombo.loggedIn = false;
+		PlayGameServices.leaderboardsShown = 0;
 		PlayGameServices.scores.Clear();
 		PlayGameServices.achievements.Clear();
+		TwitterCombo.posts.Clear();
 		HttpClient.DefaultProxy = new WebProxy();
 	}
 
@@ -60,6 +64,39 @@ public abstract class GameTest : IDisposable
 	protected static StatsSaveData Stats
 	{
 		get { return Show.Stats(); }
+	}
+
+	/// <summary>
+	/// The save as after five earlier plays of a game (as StatsSaveData names it), each 9 s, set
+	/// through the game's own save before the game reads it.
+	/// </summary>
+	protected static void FiveEarlierPlays(string game)
+	{
+		StatsSaveData stats = new StatsSaveData();
+		foreach (KeyValuePair<string, object> figure in new Dictionary<string, object>
+		{
+			{ "NumTimesPlayed", 5 }, { "SumTotalTimes", 45.0 }, { "BestTime", 9f }, { "Last5Time", new Queue<float>(new[] { 9f, 9f, 9f, 9f, 9f }) }
+		})
+		{
+			typeof(StatsSaveData).GetProperty(figure.Key + game).SetValue(stats, figure.Value);
+		}
+		GameData.Instance.GetCollection("GameData").SetVariable("TimesData", stats);
+	}
+
+	/// <summary>
+	/// One play after FiveEarlierPlays: six plays, its total the new best, the oldest of the last
+	/// five dropped.
+	/// </summary>
+	protected static void SavedAfterFiveEarlierPlays(string game)
+	{
+		float total = Number(Scenes.Total.text);
+		Func<string, object> figure = name => typeof(StatsSaveData).GetProperty(name + game).GetValue(Stats);
+		Assert.Equal(6, figure("NumTimesPlayed"));
+		Assert.Equal(total, (float)figure("BestTime"), 0.001);
+		Queue<float> lastFive = (Queue<float>)figure("Last5Time");
+		Assert.Equal(new[] { 9f, 9f, 9f, 9f }, lastFive.Take(4));
+		Assert.Equal(total, lastFive.ElementAt(4), 0.001);
+		Assert.Equal(5, lastFive.Count);
 	}
 
 	protected static string[] Rows

@@ -8,6 +8,7 @@ public class MiniGameTests : GameTest
 	[Fact]
 	public void Starting_grid_keeps_one_time_an_attempt_for_good_jumped_and_missed_taps()
 	{
+		FiveEarlierPlays("StartingGrid");
 		Play.Game("startinggrid", new[] { "0.2", "jump", "-", "0.1", "0.15" });
 		Assert.Equal(new[] { "START 1", "JUMPED", "START 3", "START 4", "START 5" }, Scenes.RowLabels.Select(t => t.text));
 		float[] expected = { 0.2f, -1f, 2f, 0.1f, 0.15f };
@@ -22,9 +23,7 @@ public class MiniGameTests : GameTest
 		Assert.Equal(0.4f, Scenes.Bars[0].fillAmount, 0.005);
 		Assert.Equal(180, Scenes.Bars[1].transform.localEulerAngles.z);
 		TotalIsTheSumOfTheRows();
-		Assert.Equal(1, Stats.NumTimesPlayedStartingGrid);
-		Assert.Equal(Number(Scenes.Total.text), Stats.BestTimeStartingGrid, 0.001);
-		Assert.Equal(new[] { Stats.BestTimeStartingGrid }, Stats.Last5TimeStartingGrid);
+		SavedAfterFiveEarlierPlays("StartingGrid");
 		Assert.Contains("leaderboard_start=" + (long)(Stats.BestTimeStartingGrid * 1000), PlayGameServices.scores);
 		Assert.Equal(1, Show.Save().GetIntVariable("eventLog_GridMaster"));
 	}
@@ -32,6 +31,7 @@ public class MiniGameTests : GameTest
 	[Fact]
 	public void Gear_change_scores_seven_shifts_early_late_and_left_to_the_limit()
 	{
+		FiveEarlierPlays("GearChange");
 		Play.Game("gearchange", new[] { "0.05", "0", "-0.05", "-", "0.02", "0.1", "-0.2" });
 		float[] expected = { 0.05f, 0f, 0.05f, 0.5f, 0.02f, 0.1f, 0.2f };
 		for (int i = 0; i < 7; i++)
@@ -41,7 +41,7 @@ public class MiniGameTests : GameTest
 		Assert.Equal(180, Scenes.Bars[2].transform.localEulerAngles.z);
 		Assert.Equal(1f, Scenes.Bars[3].fillAmount);
 		TotalIsTheSumOfTheRows();
-		Assert.Equal(1, Stats.NumTimesPlayedGearChange);
+		SavedAfterFiveEarlierPlays("GearChange");
 		Assert.Contains(PlayGameServices.scores, score => score.StartsWith("leaderboard_gear="));
 		Assert.Equal(0, Show.Save().GetIntVariable("eventLog_MaxTorque"));
 	}
@@ -49,6 +49,7 @@ public class MiniGameTests : GameTest
 	[Fact]
 	public void Braking_times_the_press_and_release_of_each_curve_and_draws_its_bar_from_the_time_in_the_zone()
 	{
+		FiveEarlierPlays("BrakingChallenge");
 		Play.Game("braking", new[] { "0.05", "0.02", "-0.1", "0.1", "-", "-", "0.03", "-0.05", "0", "0" });
 		float[] expected = { 0.05f, 0.02f, 0.1f, 0.1f, -1f, -1f, 0.03f, 0.05f, 0f, 0f };
 		for (int i = 0; i < 10; i++)
@@ -67,13 +68,14 @@ public class MiniGameTests : GameTest
 		}
 		Assert.Equal(1f, Scenes.Bars[1].fillAmount);
 		TotalIsTheSumOfTheRows();
-		Assert.Equal(1, Stats.NumTimesPlayedBrakingChallenge);
+		SavedAfterFiveEarlierPlays("BrakingChallenge");
 		Assert.True(Show.Save().GetIntVariable("eventLog_ZoneRanger") >= 3);
 	}
 
 	[Fact]
 	public void Pit_stop_times_each_remove_and_attach_from_the_gauge_mark_and_totals_each_wheel()
 	{
+		FiveEarlierPlays("Pitstop");
 		Play.Game("pitstop", new[] { "0.05", "0.02", "-0.1", "0.1", "-", "0.03" });
 		float[] expected = { 0.05f, 0.02f, 0.1f, 0.1f, 0.104f, 0.03f };
 		for (int i = 0; i < 6; i++)
@@ -86,13 +88,14 @@ public class MiniGameTests : GameTest
 			Assert.Equal(Number(Scenes.Subtotals[wheel].text) / 0.5f, Scenes.Bars[wheel].fillAmount, 0.005);
 		}
 		TotalIsTheSumOfTheRows();
-		Assert.Equal(1, Stats.NumTimesPlayedPitstop);
+		SavedAfterFiveEarlierPlays("Pitstop");
 		Assert.Contains(PlayGameServices.scores, score => score.StartsWith("leaderboard_pitstop="));
 	}
 
 	[Fact]
 	public void Photo_finish_times_each_snap_from_the_crossing_and_leaves_a_ghost_car()
 	{
+		FiveEarlierPlays("PhotoFinish");
 		Play.Game("photofinish", new[] { "0.05", "0.02", "-0.1", "-", "0.03" });
 		float[] expected = { 0.05f, 0.02f, 0.1f, 0.5f, 0.03f };
 		for (int i = 0; i < 5; i++)
@@ -103,7 +106,7 @@ public class MiniGameTests : GameTest
 		Assert.Equal(0, Scenes.Bars[0].transform.localEulerAngles.z);
 		Assert.True(GameObject.Find("GhostCar(Clone)"));
 		TotalIsTheSumOfTheRows();
-		Assert.Equal(1, Stats.NumTimesPlayedPhotoFinish);
+		SavedAfterFiveEarlierPlays("PhotoFinish");
 		Assert.Contains(PlayGameServices.scores, score => score.StartsWith("leaderboard_photo="));
 	}
 }

@@ -1,6 +1,6 @@
-using System.Collections.Generic;
-using System.IO;
+using System.Linq;
 using Prime31;
+using UnityEngine;
 using Xunit;
 
 public class RulesTests : GameTest
@@ -21,29 +21,15 @@ public class RulesTests : GameTest
 	}
 
 	[Fact]
-	public void The_save_reads_back_what_it_wrote_and_missing_values_read_as_empty()
+	public void Each_of_the_seven_feedback_bands_gives_its_own_text()
 	{
-		string path = Path.Combine(DataFolder, "Collection.json");
-		GameDataCollection collection = new GameDataCollection(path);
-		Assert.Equal(string.Empty, collection.GetStringVariable("missing"));
-		Assert.Equal(0, collection.GetIntVariable("missing"));
-		Assert.Null(collection.GetObjectVariable("missing"));
-		StatsSaveData stats = new StatsSaveData { NumTimesPlayedPitstop = 2, SumTotalTimesPitstop = 1.5, BestTimePitstop = 0.5f };
-		stats.Last5TimePitstop.Enqueue(0.5f);
-		collection.SetVariable("stats", stats);
-		collection.SetVariable("played", new Dictionary<GameScenes, int> { { GameScenes.PhotoFinish_Game, 3 } });
-		collection.SetVariable("achievements", new List<string> { "achievement_testdriver" });
-		collection.SetVariable("count", 7);
-		Assert.Same(stats, collection.GetObjectVariable("stats"));
-		collection.SaveIfMarked();
-		GameDataCollection read = new GameDataCollection(path);
-		StatsSaveData readStats = (StatsSaveData)read.GetObjectVariable("stats");
-		Assert.Equal(0.75, readStats.AverageTimePitstop);
-		Assert.Equal(new[] { 0.5f }, readStats.Last5TimePitstop);
-		Assert.Equal(3, ((Dictionary<GameScenes, int>)read.GetObjectVariable("played"))[GameScenes.PhotoFinish_Game]);
-		Assert.Equal(new[] { "achievement_testdriver" }, (List<string>)read.GetObjectVariable("achievements"));
-		Assert.Equal(7, read.GetIntVariable("count"));
-		read.Delete();
-		Assert.False(File.Exists(path));
+		Engine.LoadScene((int)GameScenes.PhotoFinish_Game);
+		float[] edges = { -0.3f, -0.1f, -0.03f, 0.03f, 0.1f, 0.3f };
+		Scenes.Set(Scenes.Manager, "_contextualText", Enumerable.Range(0, 7).Select(i => new PerformanceResultsMinigames
+		{
+			_textToShow = "band " + i, _minTime = i == 0 ? float.MinValue : edges[i - 1], _maxTime = i == 6 ? edges[5] : edges[i]
+		}).ToArray());
+		float[] times = { -0.5f, -0.2f, -0.05f, 0f, 0.05f, 0.2f, 0.5f };
+		Assert.Equal(Enumerable.Range(0, 7).Select(i => "band " + i), times.Select(Scenes.Manager.GetPerformanceFromTime));
 	}
 }

@@ -49,6 +49,7 @@ public class StatsAndSettingsTests : GameTest
 		Assert.Equal(new[] { "STARTING GRID", "-.---", "-.---" }, Tab((UIStatsScreen)Scenes.MenuScreens[2]));
 		Scenes.MenuHandler.OpenHighScores();
 		Assert.True(PlayGameServices.isSignedIn());
+		Assert.Equal(1, PlayGameServices.leaderboardsShown);
 		Play.Practice("startinggrid", new[] { "0.1", "0.1", "0.1", "0.1", "0.1" });
 		Assert.Equal(1, Stats.NumTimesPlayedStartingGrid);
 	}
