@@ -128,7 +128,7 @@ public static class Show
 	/// <summary>
 	/// One of a game's saved figures, e.g. "BestTime" of "Pitstop".
 	/// </summary>
-	private static object Stat(StatsSaveData stats, string figure, string game)
+	public static object Stat(StatsSaveData stats, string figure, string game)
 	{
 		return typeof(StatsSaveData).GetProperty(figure + game).GetValue(stats);
 	}

@@ -90,10 +90,10 @@ public abstract class GameTest : IDisposable
 	protected static void SavedAfterFiveEarlierPlays(string game)
 	{
 		float total = Number(Scenes.Total.text);
-		Func<string, object> figure = name => typeof(StatsSaveData).GetProperty(name + game).GetValue(Stats);
-		Assert.Equal(6, figure("NumTimesPlayed"));
-		Assert.Equal(total, (float)figure("BestTime"), 0.001);
-		Queue<float> lastFive = (Queue<float>)figure("Last5Time");
+		StatsSaveData stats = Stats;
+		Assert.Equal(6, Show.Stat(stats, "NumTimesPlayed", game));
+		Assert.Equal(total, (float)Show.Stat(stats, "BestTime", game), 0.001);
+		Queue<float> lastFive = (Queue<float>)Show.Stat(stats, "Last5Time", game);
 		Assert.Equal(new[] { 9f, 9f, 9f, 9f }, lastFive.Take(4));
 		Assert.Equal(total, lastFive.ElementAt(4), 0.001);
 		Assert.Equal(5, lastFive.Count);
