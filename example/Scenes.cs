@@ -162,7 +162,7 @@ public static class Scenes
 			_performanceMinigames = i == 3 ? PerformanceMinigames.Perfect : i == 0 || i == 6 ? PerformanceMinigames.Poor : PerformanceMinigames.Good,
 			_textToShow = FEEDBACK[i],
 			_minTime = i == 0 ? float.MinValue : edges[i - 1],
-			_maxTime = i == 6 ? edges[5] : edges[i]
+			_maxTime = i == 6 ? float.MaxValue : edges[i]
 		}).ToArray();
 	}
 
@@ -219,12 +219,12 @@ public static class Scenes
 			: sound == Sounds.Pitstop ? new[] { ParametersEnum.CarArrive, ParametersEnum.Gun, ParametersEnum.AirgunPressure }
 			: sound == Sounds.PhotoFinish || sound == Sounds.BrakingZone ? new[] { ParametersEnum.CarNumber }
 			: sound == Sounds.GearChange ? new[] { ParametersEnum.Change }
-			: null;
+			: new ParametersEnum[0];
 		return new SoundAsset
 		{
 			Sound = sound,
 			Asset = new FMODAsset { path = "event:/" + sound },
-			Parameters = parameters == null ? null : parameters.Select(p => new Parameters { ParameterEnum = p, ParametersName = p.ToString().ToLowerInvariant() }).ToArray()
+			Parameters = parameters.Select(p => new Parameters { ParameterEnum = p, ParametersName = p.ToString().ToLowerInvariant() }).ToArray()
 		};
 	}
 

@@ -302,8 +302,8 @@ public class BrakingZoneGameManager : GamesManagerBase
         // A one-second pause before the results screen.
         yield return new WaitForSeconds(1f);        
         FinishRace();
-        // Race day also reports the final times; in practice the last curve's report was already
-        // sent.
+        // Race day also reports the final times; in practice the intro manager reads them in
+        // FinishRace.
         if (Global.RaceDay)
         {
             Messenger<Times>.Invoke("OnFinishGameOneTime", _times);

@@ -69,13 +69,14 @@ public class ContextualTextController : MonoBehaviour
 		_queueAnimations.Enqueue(_animations[0]);
 		_queueText.Enqueue(message);
 
-		// Forcing drops every pending message, including the one just queued, and restarts the
-		// enter clip at once.
+		// Forcing drops every pending message and shows this one at once with the enter clip.
 		if (forceToPlay)
 		{
 			_queueAnimations.Clear();
 			_queueText.Clear();
 			_currentAnimation.Play(_animations[0]);
+			_text.text = message;
+			_isPlayingAnimation = true;
 		}
 
 		StartCoroutine(WaitNextFrameAndMakeDecision());

@@ -126,7 +126,7 @@ public class GamesManagerBase : MonoBehaviour, IGamesManager
 			}
 			return _contextualText[5]._textToShow;
 		}
-		else if (time >= _contextualText[6]._maxTime)
+		else if (time >= _contextualText[6]._minTime)
 		{
 			if (SoundManager.instance)
 			{

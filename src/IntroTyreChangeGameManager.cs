@@ -29,7 +29,7 @@ public class IntroTyreChangeGameManager : IntroPracticeGameManager {
 
 		// The pit-stop result is sent to Flurry only outside race day.
 		if(!Global.RaceDay)
-			FlurryStatsManager.Instance.LogEvent("FINISHED_PITSTOP", nPointsLogEvent.ToString(), null);
+			FlurryStatsManager.Instance.LogEvent("FINISHED_PITSTOP", "SCORE", nPointsLogEvent.ToString());
 	}
 
 	public void StopSound()

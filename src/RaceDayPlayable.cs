@@ -17,6 +17,7 @@ public class RaceDayPlayable : MonoBehaviour {
 	/// </summary>
 	void OnEnable()
 	{
+		GetComponent<Button>().onClick.RemoveAllListeners();
 		// if has achievement
 		if (SingletonGameObject<SocialManager>.instance.ContainAchievement(AchievementsNames.TestDriver))
 		{

@@ -126,7 +126,7 @@ public class SocialManager : SingletonGameObject<SocialManager> {
 			Debug.LogWarning("Achievement with ID: "+id+" Not Found!");
 			return;
 		}
-		if(percentComplete == 100f) {
+		if(percentComplete >= 100f) {
 			PlayGameServices.unlockAchievement (id, true);
 			localAchievements.Add (id);
 			SaveAchievements ();
@@ -241,9 +241,10 @@ public class SocialManager : SingletonGameObject<SocialManager> {
 	}
 
 	public void SubmitLastLostTwitter(string nameAccount) {
-		if (TwitterCombo.isLoggedIn()) {
+		if (TwitterCombo.isLoggedIn() && _twitterTextLost != string.Empty) {
 			LogEvent(AchievementsNames.PaddockPower,1);
 			TwitterCombo.postStatusUpdate(_twitterTextLost);
+			_twitterTextLost = string.Empty;
 			if (_showPopupLost != null) {
 				_showPopupLost();
 			}
@@ -252,11 +253,11 @@ public class SocialManager : SingletonGameObject<SocialManager> {
 
 	public void OpenCompetition(float time) {
 		string id = GameData.Instance.GetCollection(FullGameManager.instance.NAME_SAVE_FILE).GetStringVariable(FullGameManager.instance.NAME_UNIQUE_ID);
-		string floatDotReplace =  time.ToString();
+		string floatDotReplace =  time.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		floatDotReplace = floatDotReplace.Replace(".","%2E");
 		string url = COMPETITION_WEBSITE + "enter.php?id=" + id + "&score=" + floatDotReplace;
 
-		string scoreStr =  time.ToString();
+		string scoreStr =  time.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		int val1 = Convert.ToInt32(id [0])* Convert.ToInt32(id[id.Length-1]);
 		int val2 = Convert.ToInt32(scoreStr [0])* Convert.ToInt32(id[3]);
 		int val3 =Convert.ToInt32(id[2])* Convert.ToInt32(scoreStr[scoreStr.Length-1]);

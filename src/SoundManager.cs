@@ -89,7 +89,7 @@ public class SoundManager : SingletonGameObject<SoundManager>
 	{
 		for (int i = 0; i < _sounds.Length; i++) 
 		{
-			if(_sounds[i].Parameters != null)
+			if(_sounds[i].Parameters != null && _sounds[i].Asset != null)
 			{
 
 				Parameters[] soundparameters = _sounds[i].Parameters;
@@ -108,7 +108,7 @@ public class SoundManager : SingletonGameObject<SoundManager>
 					_sounds[i].Parameters = soundparameters;
 				}
 				else {
-					_parametersDictionary[_sounds[i].Sound] = null;
+					_parametersDictionary[_sounds[i].Sound] = new Dictionary<ParametersEnum, FMOD.Studio.ParameterInstance>();
 					_sounds[i].Parameters = null;
 				}
 			}

@@ -19,7 +19,7 @@ public class SpinWheels : MonoBehaviour {
 	}
 
 	public void IncreaseSpeed(int numGear = 1) {
-		_speed += _speedAddEachGear;
+		_speed += _speedAddEachGear * numGear;
 	}
 
 	public void RestartRoad() {

@@ -87,6 +87,7 @@ public class TimeManagerPhotoFinish : TimeManager
         _totalSeconds = 0;
         _timeCrossingLine = 0;
         _startedRace = false;
+        _numOfCar = 0;
     }
 
     /// <summary>   Cross finish line. </summary>

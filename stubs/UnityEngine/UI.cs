@@ -24,6 +24,11 @@ namespace UnityEngine.Events
 			_listeners += call;
 		}
 
+		public void RemoveAllListeners()
+		{
+			_listeners = null;
+		}
+
 		public void Invoke()
 		{
 			if (_listeners != null)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Prime31;
 using UnityEngine;
@@ -50,7 +51,11 @@ public class RaceDayAndSharingTests : GameTest
 		Assert.Equal(1, Show.Save().GetIntVariable("eventLog_ProDriver"));
 		Assert.Contains(PlayGameServices.scores, score => score.StartsWith("leaderboard_raceday="));
 		string page = EtceteraAndroid.webViews.Last();
-		Assert.StartsWith("http://competition.example/enter.php?id=" + SystemInfo.deviceUniqueIdentifier + "&score=" + Stats.BestTimeRaceDay.ToString().Replace(".", "%2E") + "&code=", page);
+		Assert.StartsWith("http://competition.example/enter.php?id=" + SystemInfo.deviceUniqueIdentifier + "&score=" + Stats.BestTimeRaceDay.ToString(CultureInfo.InvariantCulture).Replace(".", "%2E") + "&code=", page);
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		SingletonGameObject<SocialManager>.instance.OpenCompetition(3.5f);
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Assert.Contains("&score=3%2E5&", EtceteraAndroid.webViews.Last());
 		Assert.False(Global.RaceDay);
 		Assert.Equal((int)GameScenes.MainMenu, Application.loadedLevel);
 		Assert.Empty(Engine.Errors);
@@ -83,5 +88,8 @@ public class RaceDayAndSharingTests : GameTest
 		Assert.Equal(new[] { text }, TwitterCombo.posts);
 		Assert.True(Scenes.TwitterPopup.activeSelf);
 		Assert.Equal(2, Show.Save().GetIntVariable("eventLog_PaddockPower"));
+		TwitterCombo.showLoginDialog();
+		Play.Run(Play.Wait(0.1f));
+		Assert.Single(TwitterCombo.posts);
 	}
 }

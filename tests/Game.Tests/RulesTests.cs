@@ -18,6 +18,8 @@ public class RulesTests : GameTest
 		Assert.True(social.ContainAchievement(AchievementsNames.GridMaster));
 		Assert.Single(PlayGameServices.achievements, "achievement_gridmaster");
 		Assert.Equal(4, Show.Save().GetIntVariable("eventLog_GridMaster"));
+		social.LogEvent(AchievementsNames.ZoneRanger, 4);
+		Assert.True(social.ContainAchievement(AchievementsNames.ZoneRanger));
 	}
 
 	[Fact]
@@ -27,7 +29,7 @@ public class RulesTests : GameTest
 		float[] edges = { -0.3f, -0.1f, -0.03f, 0.03f, 0.1f, 0.3f };
 		Scenes.Set(Scenes.Manager, "_contextualText", Enumerable.Range(0, 7).Select(i => new PerformanceResultsMinigames
 		{
-			_textToShow = "band " + i, _minTime = i == 0 ? float.MinValue : edges[i - 1], _maxTime = i == 6 ? edges[5] : edges[i]
+			_textToShow = "band " + i, _minTime = i == 0 ? float.MinValue : edges[i - 1], _maxTime = i == 6 ? float.MaxValue : edges[i]
 		}).ToArray());
 		float[] times = { -0.5f, -0.2f, -0.05f, 0f, 0.05f, 0.2f, 0.5f };
 		Assert.Equal(Enumerable.Range(0, 7).Select(i => "band " + i), times.Select(Scenes.Manager.GetPerformanceFromTime));

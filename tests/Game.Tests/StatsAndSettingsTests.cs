@@ -42,6 +42,7 @@ public class StatsAndSettingsTests : GameTest
 		settings.PauseSound();
 		Assert.Equal("ON", Scenes.SoundText.text);
 		Assert.All(FMOD_StudioSystem.instance.events, e => Assert.False(e.paused));
+		SingletonGameObject<SoundManager>.instance.SetParameter(Sounds.FeedbackPoor, ParametersEnum.Volume, 1f);
 		settings.DeleteData();
 		Assert.True(Scenes.DeletePopup.gameObject.activeSelf);
 		Scenes.DeletePopup.Enter();
