@@ -38,7 +38,7 @@ namespace FluffyUnderware.Curvy {
 			set {
 				// Validate runs only when the value changes. Setting the same value never clamps
 				// it again.
-				if(((float)this.m_Position != value)) {
+				if(this.m_Position != value) {
 					this.m_Position = value;
 					this.Validate();
 				}
@@ -47,13 +47,13 @@ namespace FluffyUnderware.Curvy {
 		
 		public int Direction {
 			get {
-				return (int)this.m_Direction;
+				return this.m_Direction;
 			}
 			set {
 				// Any positive value becomes 1, and zero or negative becomes -1; e.g. 5 gives 1
 				// and 0 gives -1.
-				if((value != (int)this.m_Direction)) {
-					if((value > 0)) {
+				if(value != this.m_Direction) {
+					if(value > 0) {
 						this.m_Direction = 1;
 					} else {
 						this.m_Direction = -1;
@@ -83,7 +83,7 @@ namespace FluffyUnderware.Curvy {
 		/// This copies fields directly without validation.
 		/// </summary>
 		public CurvyVector(CurvyVector org) {
-			this.MaxDistance = (float)org.MaxDistance;
+			this.MaxDistance = org.MaxDistance;
 			this.m_Position = org.m_Position;
 			this.m_Direction = org.m_Direction;
 		}
@@ -119,7 +119,7 @@ namespace FluffyUnderware.Curvy {
 		public override void Validate() {
 			// This is an exact compare, so only -1 selects 0..1 clamping. For example, MaxDistance
 			// 10 clamps 12 to 10.
-			if(((float)this.MaxDistance == -1f)) {
+			if(this.MaxDistance == -1f) {
 				base.Validate();
 			} else {
 				this.m_Position = Mathf.Clamp(this.m_Position, 0f, this.MaxDistance);
@@ -201,23 +201,23 @@ namespace FluffyUnderware.Curvy {
 		/// From.
 		/// </summary>
 		public void Validate() {
-			if(((float)this.From < 0f)) {
+			if(this.From < 0f) {
 				this.From = 0f;
 			}
-			if((this.Mode == RangeMode.Absolute)) {
-				if(((float)this.To > (float)this.MaxDistance)) {
-					this.To = (float)this.MaxDistance;
+			if(this.Mode == RangeMode.Absolute) {
+				if(this.To > this.MaxDistance) {
+					this.To = this.MaxDistance;
 				}
 			} else {
-				if(((float)this.From > 1f)) {
+				if(this.From > 1f) {
 					this.From = 1f;
 				}
-				if(((float)this.To > 1f)) {
+				if(this.To > 1f) {
 					this.To = 1f;
 				}
 			}
-			if(((float)this.To < (float)this.From)) {
-				this.To = (float)this.From;
+			if(this.To < this.From) {
+				this.To = this.From;
 			}
 		}
 		
@@ -225,11 +225,11 @@ namespace FluffyUnderware.Curvy {
 		/// Objects that are not ranges compare unequal rather than throwing.
 		/// </summary>
 		public override bool Equals(object obj) {
-			if((obj == null)) {
+			if(obj == null) {
 				return false;
 			}
 			CurvyRange comp = (obj as CurvyRange);
-			if((comp == null)) {
+			if(comp == null) {
 				return false;
 			}
 			return this.Equals(comp);
@@ -300,13 +300,13 @@ namespace FluffyUnderware.Curvy {
 		/// is left as is.
 		/// </summary>
 		public void Validate() {
-			if(Mathf.Approximately(0f, (float)this.Angle)) {
+			if(Mathf.Approximately(0f, this.Angle)) {
 				this.Angle = 0.001f;
 			}
-			if(((float)this.MinDistance < 0.001f)) {
+			if(this.MinDistance < 0.001f) {
 				this.MinDistance = 0.001f;
 			}
-			if(((float)this.Step < 0.0001f)) {
+			if(this.Step < 0.0001f) {
 				this.Step = 0.0001f;
 			}
 		}
@@ -336,7 +336,7 @@ namespace FluffyUnderware.Curvy {
 		public Transform Transform {
 			get {
 				// The transform is cached on first access.
-				if(!(bool)this.mTransform) {
+				if(!this.mTransform) {
 					this.mTransform = this.transform;
 				}
 				return this.mTransform;
