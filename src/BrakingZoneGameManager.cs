@@ -109,7 +109,7 @@ public class BrakingZoneGameManager : GamesManagerBase
         }
         // Holds one tick count per curve, indexed by attempt; five slots cap how many curves can
         // be recorded.
-        _tickCountsCurves = new int[5];
+        _tickCountsCurves = new int[(int)BrakingZoneLevels.numMaxLevels];
     }
 
     private void ShowAttempts()

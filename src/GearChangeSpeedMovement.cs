@@ -32,7 +32,7 @@ public class GearChangeSpeedMovement : MonoBehaviour
     public void StartMovingCamera(Gears gear)
     {
         // Gears past index 7 have no entry in _gearTimes for eight gears, so they are ignored.
-        if ((int)gear <= 7)
+        if (gear <= Gears.Gear8)
         {
             _actualTimeGear = _gearTimes[(int)gear];
 

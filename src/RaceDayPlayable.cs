@@ -44,7 +44,7 @@ public class RaceDayPlayable : MonoBehaviour {
 
 	private void GoTORace()
 	{
-		_mainMenuGameObject.GetComponent<UILevelSelect>().GoToGame(13);
+		_mainMenuGameObject.GetComponent<UILevelSelect>().GoToGame((int)GameScenes.RaceDay);
 	}
 
 	private void ShowPopup()

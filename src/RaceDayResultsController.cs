@@ -31,14 +31,7 @@ public class RaceDayResultsController : ResultsControllerBase
 	
     public override void InitTimes(Times[] times)
 	{
-		timeTotalGames = new float[5]
-		{
-			0,
-			0,
-			0,
-			0,
-			0
-		};
+		timeTotalGames = new float[(int)TimeGames.end];
 		
 		for(int i = 0; i < times.Length; i++)
 		{

@@ -39,7 +39,7 @@ public class RoadsController : MonoBehaviour {
 	{
 		// Start assumes at least five road levels are assigned; each one builds its braking-zone
 		// spline once here, before any road is shown.
-		for(int i = 0; i < 5; ++i)
+		for(int i = 0; i < (int)BrakingZoneLevels.numMaxLevels; ++i)
 		{
 			_roadsLevels[i].InitBrakingZoneSpline();
 		}
@@ -124,7 +124,7 @@ public class RoadsController : MonoBehaviour {
 	private void PlayFadeInActualTrack()
 	{
 		// Only indices 0 to 4 are backed by the roads array.
-		if((int)_actualLevel < 5)
+		if(_actualLevel < BrakingZoneLevels.numMaxLevels)
 		{
 			_fadeIn = true;
 

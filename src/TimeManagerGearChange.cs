@@ -49,7 +49,7 @@ public class TimeManagerGearChange : TimeManager
     {
         // Gear values above 7 leave the previous schedule untouched. Indices up to 7 require
         // _gearsTimes to hold at least 8 entries.
-        if ((int)_actualGear <= 7)
+        if (_actualGear <= Gears.Gear8)
         {
 
             _totalSeconds = _gearsTimes[(int)_actualGear]._totalTime;
@@ -152,8 +152,8 @@ public class TimeManagerGearChange : TimeManager
     {        
         if (_startTimer)
         {
-            // Gear 7 and above end the game. Note that InitLightstimes still accepts 7.
-            if ((int)_actualGear < 7)
+            // Eighth gear ends the game. Note that InitLightstimes still accepts it.
+            if (_actualGear < Gears.Gear8)
             {
                 if (_actualTime < (_totalSeconds + _maxSeconds))
                 {
@@ -213,7 +213,7 @@ public class TimeManagerGearChange : TimeManager
         // in milliseconds minus the gear's total time in milliseconds. Example: 3500 and 2.0 s
         // gives 1500.
         int position = _gearsTimes.Length;
-        if ((int)gear <= 7)
+        if (gear <= Gears.Gear8)
         {           
             position = _gearsTimes[(int)gear]._perfectTimeInSound - (int)(_gearsTimes[(int)gear]._totalTime*1000);            
         }
