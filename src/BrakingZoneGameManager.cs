@@ -167,8 +167,8 @@ public class BrakingZoneGameManager : GamesManagerBase
         _playedThisRoad = false;
         _timeManager.RestartTimers();
         // Moves on to the next level; reaching numMaxLevels means every curve has been played.
-        _actualLevel = (BrakingZoneLevels)((int)_actualLevel + 1);
-        if ((int)_actualLevel < (int)BrakingZoneLevels.numMaxLevels)
+        _actualLevel = _actualLevel + 1;
+        if (_actualLevel < BrakingZoneLevels.numMaxLevels)
         {
             // Each finished curve reports its times before the next road starts.
             Messenger<Times>.Invoke("OnFinishGameOneTime", _times);

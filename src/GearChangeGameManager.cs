@@ -185,7 +185,7 @@ public class GearChangeGameManager : GamesManagerBase, IGamesManager {
 
 		// Presses in eighth gear are ignored. The gear goes up before ChangeGear, so the score
 		// belongs to the new gear.
-		if ((int)_actualGear < (int)Gears.Gear8)
+		if (_actualGear < Gears.Gear8)
 		{
 			_actualGear += 1;
 			float score = _timeManager.ChangeGear(_actualGear);

@@ -342,7 +342,7 @@ public class TyreChangeGameManager : GamesManagerBase {
 	{
 		// This adds one with no upper bound, so it relies on the state being reset in FinishRace
 		// after addNewTyre.
-		_actualState = (StateGame)((int)_actualState + 1);
+		_actualState = _actualState + 1;
 
 		// The failure sound plays only when the gauge ran out before a press.
 		if(SingletonGameObject<SoundManager>.instance && _finishedProgressBar)
