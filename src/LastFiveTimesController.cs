@@ -117,7 +117,6 @@ public class LastFiveTimesController : MonoBehaviour {
 				_personalAverage.SetActive (true);
 				_personalAverage.transform.localPosition = new Vector3 (_personalAverage.transform.localPosition.x, _yMax - (((float)_averageTime - _timeMin) * _scale), _personalAverage.transform.localPosition.z);
 			} else {
-				float time = _lastTimes.ToArray () [0];
 				_timesGameObject [0].transform.localPosition = new Vector3 (_timesGameObject [0].transform.localPosition.x, _yMax - ((_yMax - _yMin) / 2), _timesGameObject [0].transform.localPosition.z);
 				_personalBest.SetActive (true);
 				_personalBest.transform.localPosition = new Vector3 (_personalBest.transform.localPosition.x, _yMax - ((_yMax - _yMin) / 2), _personalBest.transform.localPosition.z);

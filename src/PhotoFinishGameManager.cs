@@ -235,8 +235,7 @@ public class PhotoFinishGameManager  : GamesManagerBase, IGamesManager
 			SoundManager.instance.SetParameter(Sounds.PhotoFinish, ParametersEnum.CarNumber, _numTries);
 		}
 		_photFinishUI.EnableButton();
-		_numTries
-			++;
+		_numTries++;
 	}
 
 	private void OnCarCrossFinishLine()
