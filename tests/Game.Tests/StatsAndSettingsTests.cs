@@ -5,7 +5,7 @@ using Xunit;
 
 public class StatsAndSettingsTests : GameTest
 {
-	private static string[] Tab(UIStatsScreen stats)
+	private static string[] Tab()
 	{
 		return Scenes.StatsTexts.Take(3).Select(t => t.text).Concat(Scenes.StatsTexts.Skip(3).Where(t => t.gameObject.activeSelf).Select(t => t.text)).ToArray();
 	}
@@ -18,15 +18,15 @@ public class StatsAndSettingsTests : GameTest
 		Play.Launch();
 		Play.Menu("Stats");
 		UIStatsScreen stats = (UIStatsScreen)Scenes.MenuScreens[2];
-		Assert.Equal(new[] { "STARTING GRID", "0.500", "0.750", "1.000", "0.500" }, Tab(stats));
+		Assert.Equal(new[] { "STARTING GRID", "0.500", "0.750", "1.000", "0.500" }, Tab());
 		Assert.True(Scenes.StatsMarkers[0].transform.localPosition.y > Scenes.StatsMarkers[1].transform.localPosition.y);
 		stats.NextState();
-		Assert.Equal(new[] { "GEAR CHANGE", "-.---", "-.---" }, Tab(stats));
+		Assert.Equal(new[] { "GEAR CHANGE", "-.---", "-.---" }, Tab());
 		stats.LastState();
 		stats.LastState();
-		Assert.Equal("RACE DAY", Tab(stats)[0]);
+		Assert.Equal("RACE DAY", Tab()[0]);
 		stats.NextState();
-		Assert.Equal("STARTING GRID", Tab(stats)[0]);
+		Assert.Equal("STARTING GRID", Tab()[0]);
 	}
 
 	[Fact]
@@ -47,7 +47,7 @@ public class StatsAndSettingsTests : GameTest
 		Assert.True(Scenes.DeletePopup.gameObject.activeSelf);
 		Scenes.DeletePopup.Enter();
 		Play.Menu("Stats");
-		Assert.Equal(new[] { "STARTING GRID", "-.---", "-.---" }, Tab((UIStatsScreen)Scenes.MenuScreens[2]));
+		Assert.Equal(new[] { "STARTING GRID", "-.---", "-.---" }, Tab());
 		Scenes.MenuHandler.OpenHighScores();
 		Assert.True(PlayGameServices.isSignedIn());
 		Assert.Equal(1, PlayGameServices.leaderboardsShown);
